@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class test_prin : MonoBehaviour
+{
+
+	public static void CallDefaultPrint()
+	{
+		DebugLog.Log("", 1);
+	}
+
+}
