@@ -247,6 +247,20 @@ public class adv_menu
             syoricyu.setumei = "タイトルへ";
             syoricyu.purint_type = string.Empty;
             sentaku_list.Add(syoricyu);
+
+            syoricyu = CreateChoice();
+            syoricyu.kettei = "セーブ";
+            syoricyu.DisplayText = "セーブ";
+            syoricyu.setumei = "セーブ";
+            syoricyu.purint_type = string.Empty;
+            sentaku_list.Add(syoricyu);
+
+            syoricyu = CreateChoice();
+            syoricyu.kettei = "ロード";
+            syoricyu.DisplayText = "ロード";
+            syoricyu.setumei = "ロード";
+            syoricyu.purint_type = string.Empty;
+            sentaku_list.Add(syoricyu);
         }
 
         syoricyu = CreateChoice();

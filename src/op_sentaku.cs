@@ -331,7 +331,7 @@ public class op_sentaku
         // input.
         if (PictureOps.HasPicture("暗幕____"))
         {
-            pic_effect.anmaku_end(sec: 3f, roop: 1);
+            pic_effect.anmaku_end(sec: 3f, type: 1);
             yield return WaitUtility.WaitSeconds(3);
         }
 

@@ -571,7 +571,7 @@ public class play_text
                     string akuthibu_title = string.Empty;
                     if (name_dic.ContainsKey(itizi_str))
                     {
-                        akuthibu_title = name_dic[itizi_str];
+                        name = akuthibu_title = name_dic[itizi_str];
                     }
                     break;
                 case "会話削除":
@@ -809,12 +809,12 @@ public class play_text
 
     public static string oomoto_tikan(string main)
     {
-        main = StringUtil.tikan(main, "$goto", "$GOTO");
-        main = StringUtil.tikan(main, "$ＧＯＴＯ", "$GOTO");
-        main = StringUtil.tikan(main, "$bgm", "$BGM");
-        main = StringUtil.tikan(main, "$ＢＧＭ", "$BGM");
-        main = StringUtil.tikan(main, "$se", "$SE");
-        main = StringUtil.tikan(main, "$ＳＥ", "$SE");
+        main = StringUtil.tikan(main, @"\$goto", "$GOTO");
+        main = StringUtil.tikan(main, @"\$ＧＯＴＯ", "$GOTO");
+        main = StringUtil.tikan(main, @"\$bgm", "$BGM");
+        main = StringUtil.tikan(main, @"\$ＢＧＭ", "$BGM");
+        main = StringUtil.tikan(main, @"\$se", "$SE");
+        main = StringUtil.tikan(main, @"\$ＳＥ", "$SE");
         return main;
     }
 

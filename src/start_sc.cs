@@ -152,6 +152,20 @@ public class start_sc : MonoBehaviour {
 			data.sentaku_list.Add(naiyou_ko);
 
 			naiyou_ko = data.CreateItem();
+			naiyou_ko.kettei = "ロード";
+			naiyou_ko.Display = "ロード";
+			naiyou_ko.setumei = string.Empty;
+			naiyou_ko.purint_type = string.Empty;
+			data.sentaku_list.Add(naiyou_ko);
+
+			naiyou_ko = data.CreateItem();
+			naiyou_ko.kettei = "閲覧室";
+			naiyou_ko.Display = "閲覧室";
+			naiyou_ko.setumei = string.Empty;
+			naiyou_ko.purint_type = string.Empty;
+			data.sentaku_list.Add(naiyou_ko);
+
+			naiyou_ko = data.CreateItem();
 			naiyou_ko.kettei = "オプション";
 			naiyou_ko.Display = "オプション";
 			naiyou_ko.setumei = string.Empty;

@@ -28,7 +28,7 @@ public class text_log : MonoBehaviour
         else
         {
             all_log.Add(kaki);
-            now_log++;
+            now_log = GameUtility.ClampUpper(now_log + 1, max_log - 1);
         }
     }
 

@@ -1,0 +1,42 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as host/ does, in a fresh working folder, and plays typed commands.</summary>
+public class Game : IDisposable
+{
+    public readonly string folder = Path.Combine(Path.GetTempPath(), "vn_" + Guid.NewGuid().ToString("N"));
+    public int exit_code;
+
+    public Game() { Directory.CreateDirectory(folder); }
+
+    /// <summary>Plays the commands, one a line; returns the screens printed, each starting "== time".</summary>
+    public string[] Play(params string[] commands)
+    {
+        var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
+        {
+            WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true,
+            RedirectStandardError = true, StandardOutputEncoding = System.Text.Encoding.UTF8,
+        };
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write(string.Join("\n", commands) + "\n");
+            p.StandardInput.Close();
+            var err = p.StandardError.ReadToEndAsync();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            exit_code = p.ExitCode;
+            log = err.Result;
+            return output.Split("== time").Skip(1).ToArray();
+        }
+    }
+
+    /// <summary>What the game logged (standard error) during the last Play.</summary>
+    public string log;
+
+    public void Dispose() { try { Directory.Delete(folder, true); } catch (IOException) { } }
+}
