@@ -511,7 +511,8 @@ public class sound {
 			now_time = now_time + Time.deltaTime;
 			if (feed_type == 1) {
 				// E.g. vol 0.8, time 2, at 0.5 s: (1 - 0.25) * 0.8 = 0.6.
-				now_voume = (1f - now_time / time) * vol;
+				// The last step passes the end; a negative volume would mean the saved one.
+				now_voume = GameUtility.ClampLower((1f - now_time / time) * vol, 0f);
 			} else {
 				now_voume = (now_time / time) * vol;
 			}
