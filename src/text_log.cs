@@ -263,7 +263,7 @@ public class text_log : MonoBehaviour
                         {
                             break;
                         }
-                        idou_a.PosY = zyouge_idou_list[now_purint_iti];
+                        idou_a.PosY = zyouge_idou_list[now_purint_iti + 1];
                         idou_a.PosY *= -1;
                         PictureOps.Move(print_pic_name, idou_a);
                         DebugLog.Log(String.Format("移動{0}", idou_a.PosY));
@@ -285,7 +285,7 @@ public class text_log : MonoBehaviour
                             break;
                         }
                         now_purint_iti--;
-                        idou_a.PosY = zyouge_idou_list[now_purint_iti];
+                        idou_a.PosY = zyouge_idou_list[now_purint_iti + 1];
                         idou_a.PosY *= +1;
                         PictureOps.Move(print_pic_name, idou_a);
                         DebugLog.Log(String.Format("移動{0}", idou_a.PosY));
