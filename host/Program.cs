@@ -117,7 +117,8 @@ public static class Program
     {
         var rows = new List<KeyValuePair<int, string>>();
         foreach (Text t in Components<Text>())
-            rows.Add(new KeyValuePair<int, string>(CanvasLayer(t.transform), string.Format("text {0} [{1}]: {2}", PicName(t.transform), CanvasLayer(t.transform), (t.text ?? "").Replace("\n", "\\n"))));
+            if (t.color.a > 0)
+                rows.Add(new KeyValuePair<int, string>(CanvasLayer(t.transform), string.Format("text {0} [{1}]: {2}", PicName(t.transform), CanvasLayer(t.transform), (t.text ?? "").Replace("\n", "\\n"))));
         foreach (SpriteRenderer s in Components<SpriteRenderer>())
             if (s.sprite != null)
                 rows.Add(new KeyValuePair<int, string>(s.sortingOrder, string.Format("pic {0} {1} [{2}] {3} at {4}", PicName(s.transform), s.sprite.path, s.sortingOrder, Col(s.color), Pos(s.transform))));
