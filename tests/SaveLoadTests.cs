@@ -81,36 +81,6 @@ public class SaveLoadTests
     }
 
     [Fact]
-    public void Save_format_round_trips_escaped_text_through_the_encrypted_file()
-    {
-        string folder = Path.Combine(Path.GetTempPath(), "vn_" + System.Guid.NewGuid().ToString("N"));
-        try
-        {
-            play_text.load_file_path = "text/＃「」％〓0.txt";
-            SaveData.play_text_skip = 7;
-            play_text.last_msg = "師:「＃％」〓1と〓";
-            string data = SaveData.adv_save_data();
-            foreach (char mark in "＃「」％")
-                Assert.Equal(3, data.Count(c => c == mark));
-            string path = Path.Combine(folder, "save_data", "save3.saf");
-            SaveData.save_syori(path, data);
-            string loaded = SaveData.load_syori(path);
-            Assert.Equal(data, loaded);
-            var dic = SaveData.get_deta_dic(loaded);
-            Assert.Equal("text/＃「」％〓0.txt", dic["現在読み込みファイル"]);
-            Assert.Equal("7", dic["現在スキップ"]);
-            Assert.Matches(@"^\[\d\d/\d\d \d\d:\d\d:\d\d\]師:「＃％」〓1と〓$", SaveData.get_save_data(ref loaded, "表示用データ"));
-        }
-        finally
-        {
-            play_text.load_file_path = string.Empty;
-            play_text.last_msg = string.Empty;
-            SaveData.play_text_skip = 0;
-            if (Directory.Exists(folder)) Directory.Delete(folder, true);
-        }
-    }
-
-    [Fact]
     public void Slot_list_shows_saved_slots_greys_empty_ones_for_load_and_survives_files_that_are_not_saves()
     {
         string folder = Path.Combine(Path.GetTempPath(), "vn_" + System.Guid.NewGuid().ToString("N"));

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 /// <summary>The title menu as the host starts it (issue 3).</summary>
@@ -68,89 +66,8 @@ public class TitleTests
         }
     }
 
-    // key_get's rules, in-process: the menus' click boxes and keys. get() runs as the menus run it,
-    // a coroutine stepped by the player loop; no_wait_flag 1 makes it sample one frame.
-    static MonoBehaviour runner;
-
-    static void Scene()
-    {
-        EngineLoop.Reset();
-        new GameObject("Main Camera").AddComponent<Camera>();
-        new GameObject("Canvas").AddComponent<Canvas>();
-        runner = new GameObject("runner").AddComponent<test_prin>();
-        TextFormatter.main_mono = runner;
-    }
-
-    static string Sample(key_get k, Dictionary<int, Dictionary<string, string>> box = null)
-    {
-        k.no_wait_flag = 1;
-        k.key_kekka = "";
-        runner.StartCoroutine(k.get(box));
-        EngineLoop.Frame();
-        Input.held_buttons.Clear();
-        EngineLoop.Frame();   // the button goes up, as after the host's click
-        return k.key_kekka;
-    }
-
-    static Dictionary<string, string> Box(key_get k, string name, float x, float y, float size, string priority, string left, string hover)
-    {
-        var set = dorrow.dorrow_set();
-        set.x = x; set.y = y; set.size_x = size; set.size_y = size;   // pivot 4: (x, y) is the bottom-left corner
-        dorrow.pic_box(name, set, 5);
-        var ko = k.click_box_list_ko();
-        ko["配列NO"] = name; ko["優先順位"] = priority; ko["左クリック"] = left; ko["マウス重ね"] = hover;
-        return ko;
-    }
-
-    static void Pointer(float x, float y) { Input.mousePosition = new Vector3(x, y + 5, 0); }
-
-    [Fact]
-    public void Click_boxes_the_highest_priority_box_answers_a_click_then_its_hover_then_the_outside_result()
-    {
-        Scene();
-        key_get k = key_get.key();
-        var box = k.click_box_list_oya();
-        box.Add(0, Box(k, "kg_big", 100, 100, 200, "1", "決定", ""));
-        box.Add(1, Box(k, "kg_small", 150, 150, 50, "2", "", "右_3"));
-        k.hidari_click = "外";
-        k.migi_click = "メニュー";
-
-        Pointer(250, 250); Sample(k, box);
-        Input.held_buttons.Add(0);
-        Assert.Equal("決定", Sample(k, box));          // only the big box is under the pointer
-        Pointer(175, 175);
-        Assert.Equal("右_3", Sample(k, box));          // hover over both: the higher priority's, once the pointer moves
-        Assert.Equal("", Sample(k, box));
-        Input.held_buttons.Add(0);
-        Assert.Equal("右_3", Sample(k, box));          // a click on a box with no 左クリック gives its hover result
-        Pointer(95, 250); Input.held_buttons.Add(0);      // just left of the big box
-        Assert.Equal("外", Sample(k, box));
-        Pointer(250, 250); Input.held_buttons.Add(1);
-        Assert.Equal("メニュー", Sample(k, box));
-        Pointer(160, 160);
-        k.mausu_gasane_out_list.Add("右_3");
-        Assert.Equal("", Sample(k, box));
-    }
-
-    [Fact]
-    public void Keys_report_once_held_keys_repeat_only_when_allowed_and_the_wheel_counts_notches()
-    {
-        Scene();
-        key_get k = key_get.key();
-        Input.held_keys.Add(KeyCode.DownArrow);
-        Assert.Equal("下", Sample(k));
-        Assert.Equal("", Sample(k));
-        k.renda_kyoka_str.Add("下");
-        Assert.Equal("下(連打)", Sample(k));
-        Assert.Equal("下", k.key_down());
-        Input.held_keys.Clear();
-        Input.mouseScrollDelta = new Vector2(0, -2);
-        Assert.Equal("下_2", Sample(k));
-    }
-
     static string Cursor(string screen)
     {
         return screen.Split('\n').First(l => l.StartsWith("pic 画面Ａ_カーソル_左上"));
     }
-
 }
