@@ -38,5 +38,17 @@ public class Game : IDisposable
     /// <summary>What the game logged (standard error) during the last Play.</summary>
     public string log;
 
+    class Runner : UnityEngine.MonoBehaviour { }
+
+    /// <summary>A fresh scene in this process for the game's static code: camera, Canvas, and the behaviour its coroutines run on.</summary>
+    public static UnityEngine.MonoBehaviour Scene()
+    {
+        UnityEngine.EngineLoop.Reset();
+        picture.pic_cach_list.Clear();
+        new UnityEngine.GameObject("Main Camera").AddComponent<UnityEngine.Camera>();
+        new UnityEngine.GameObject("Canvas").AddComponent<UnityEngine.Canvas>();
+        return TextFormatter.main_mono = new UnityEngine.GameObject("runner").AddComponent<Runner>();
+    }
+
     public void Dispose() { try { Directory.Delete(folder, true); } catch (IOException) { } }
 }

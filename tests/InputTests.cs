@@ -6,18 +6,6 @@ using Xunit;
 /// <summary>key_get's results (issue 2): keys, held keys, click boxes, hover, no_wait_flag.</summary>
 public class InputTests
 {
-    class Runner : MonoBehaviour { }
-
-    static MonoBehaviour Scene()
-    {
-        EngineLoop.Reset();
-        picture.pic_cach_list.Clear();
-        new GameObject("Main Camera").AddComponent<Camera>();
-        new GameObject("Canvas").AddComponent<Canvas>();
-        TextFormatter.main_mono = new GameObject("runner").AddComponent<Runner>();
-        return TextFormatter.main_mono;
-    }
-
     // Starts k.get(box) as a coroutine; its result is added to got when it ends.
     static void Get(key_get k, List<string> got, Dictionary<int, Dictionary<string, string>> box = null)
     {
@@ -57,7 +45,7 @@ public class InputTests
     [Fact]
     public void A_key_press_gives_its_result_once_and_a_held_key_repeats_only_when_allowed()
     {
-        Scene();
+        Game.Scene();
         key_get k = key_get.key();
         k.renda_kyoka_str.Add("キャンセル");
         var got = new List<string>();
@@ -89,7 +77,7 @@ public class InputTests
     [Fact]
     public void A_left_click_takes_the_box_with_the_higher_priority_under_the_pointer()
     {
-        Scene();
+        Game.Scene();
         key_get k = key_get.key();
         k.hidari_click = "決定";
         k.migi_click = "特殊メニュー";
@@ -112,7 +100,7 @@ public class InputTests
     [Fact]
     public void Hovering_a_box_gives_its_result_when_the_pointer_moves_onto_it_unless_listed_out()
     {
-        Scene();
+        Game.Scene();
         key_get k = key_get.key();
         k.no_wait_flag = 1;
         var box = k.click_box_list_oya();
@@ -132,7 +120,7 @@ public class InputTests
     [Fact]
     public void Get_waits_a_frame_first_then_for_a_result_unless_no_wait_flag_is_1()
     {
-        Scene();
+        Game.Scene();
         key_get k = key_get.key();
         var got = new List<string>();
         Get(k, got);

@@ -111,12 +111,9 @@ public class OptionTests
         }
     }
 
-    class Runner : MonoBehaviour { }
-
     static void Engine()
     {
-        EngineLoop.Reset();
-        TextFormatter.main_mono = new GameObject("runner").AddComponent<Runner>();
+        Game.Scene();
         sound.sound_cach_list.Clear();
         save_g.volume_bgm = 0.2f;
         save_g.volume_se = 0.2f;

@@ -196,13 +196,10 @@ public class PlayTests
         Assert.Equal("残り", play_text.now_read_text);
     }
 
-    class Runner : MonoBehaviour { }
-
     // Opens the backlog, lets it draw, and gives its texts from the lowest up; X closes it.
     static List<string> Backlog()
     {
-        var runner = new GameObject("runner").AddComponent<Runner>();
-        runner.StartCoroutine(text_log.print(0));
+        TextFormatter.main_mono.StartCoroutine(text_log.print(0));
         EngineLoop.Run(0.2f);
         List<string> shown = EngineLoop.live_objects().SelectMany(o => o.GetComponents<Text>())
             .Where(t => (t.text ?? "").StartsWith("m"))
@@ -217,11 +214,7 @@ public class PlayTests
     [Fact]
     public void The_backlog_keeps_the_last_hundred_messages_newest_lowest()
     {
-        EngineLoop.Reset();
-        picture.pic_cach_list.Clear();
-        new GameObject("Main Camera").AddComponent<Camera>();
-        new GameObject("Canvas").AddComponent<Canvas>();
-        TextFormatter.main_mono = new GameObject("main").AddComponent<Runner>();
+        Game.Scene();
         text_log.all_log.Clear();
         text_log.now_log = 0;
 

@@ -7,16 +7,10 @@ using Xunit;
 /// <summary>The rules of dorrow, file_cont (through SaveData) and ItemSorter (issue 2).</summary>
 public class RulesTests
 {
-    class Runner : MonoBehaviour { }
-
     [Fact]
     public void Pic_box_has_the_size_and_corners_asked_for_each_pivot_and_shows_only_when_asked()
     {
-        EngineLoop.Reset();
-        picture.pic_cach_list.Clear();
-        new GameObject("Main Camera").AddComponent<Camera>();
-        new GameObject("Canvas").AddComponent<Canvas>();
-        TextFormatter.main_mono = new GameObject("runner").AddComponent<Runner>();
+        Game.Scene();
 
         // pivot: the point of the box at (x, y): 0 centre, 1 top-left, 2 top-right, 3 bottom-right, 4 bottom-left
         var left_top = new[] { (-50f, 225f), (100f, 200f), (-200f, 200f), (-200f, 250f), (100f, 250f) };
