@@ -5,10 +5,10 @@ namespace E7.Introloop
 {
     public class IntroloopPlayer : MonoBehaviour
     {
-        static IntroloopPlayer instance;
         float spatial_blend = 1f;
 
-        public void SetStaticInstance() { instance = this; }
+        // The project reaches its player through its own object, so there is no static instance to keep.
+        public void SetStaticInstance() { }
 
         public void Set2DSpatialBlend() { spatial_blend = 0f; }
 
