@@ -87,7 +87,7 @@ public class GameUtility
     {
         int rt = 0;
         //引いた結果が小数点以下だとマイナスの乱数が返ってくる。
-        rt = UnityEngine.Random.Range(max, min);
+        rt = UnityEngine.Random.Range(min, max + 1);
         return rt;
     }
     /// <summary>
@@ -101,7 +101,7 @@ public class GameUtility
         int max = list.Count - 1;
         int min = 0;
 
-        rt = GameUtility.RandomInRange(max, min);
+        rt = GameUtility.RandomInRange(min, max);
         return rt;
     }
     /// <summary>
@@ -115,7 +115,7 @@ public class GameUtility
         int max = list.Count - 1;
         int min = 0;
 
-        rt = GameUtility.RandomInRange(max, min);
+        rt = GameUtility.RandomInRange(min, max);
         return rt;
     }
     /// <summary>
@@ -128,7 +128,7 @@ public class GameUtility
         int aaa = -1;
         int max = hairetu.Length - 1;
         int min = 0;
-        aaa = GameUtility.RandomInRange(max, min);
+        aaa = GameUtility.RandomInRange(min, max);
 
         return hairetu[aaa];
     }

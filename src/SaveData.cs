@@ -125,6 +125,8 @@ public class SaveData
 
         data = head + ato;
 
+        ret = file_cont.taihiki_modosi(ret);
+
         return ret;
     }
     //一括セーブデータ一つを作る

@@ -152,7 +152,7 @@ public class StringUtil
     {
         string kiri = "\n";
         int i = mozi.LastIndexOf(kiri);
-        if (i >= 0)
+        if (i >= 0 && i == mozi.Length - kiri.Length)
         {
             mozi = mozi.Substring(0, i);
         }
@@ -363,12 +363,13 @@ public class StringUtil
     {
         string rt =string.Empty;
         //改行コード変更
-        text = NormalizeNewlines(text);
+        text = "\n" + NormalizeNewlines(text);
         //全角と半角の':'の違いを吸収
         text = text.Replace("：", ":");
         title = title.Replace("：", ":");
+        if (EndsWithText(title, ":") == false) { title += ":"; }        
 
-        text = text.Replace(":", ":\n");
+        text = text.Replace(title, title + "\n");
         while (true)
         {
             if (StringUtil.check(text, "\n\n") == false) { break; } 
@@ -376,7 +377,6 @@ public class StringUtil
         }
 
         //文字列の1つ前
-        if (EndsWithText(title, ":") == false) { title += ":"; }        
         string check = "\n" + title + "\n";
         //'check'の文字列がある場合。
         if (StringUtil.check(text, check) == true)
@@ -428,7 +428,7 @@ public class StringUtil
     /// <returns></returns>
     public static int count(string str, string mozi)
     {
-        return Regex.Split(str, mozi).Length-1;
+        return Regex.Split(str, Regex.Escape(mozi)).Length-1;
     }
     /// <summary>
     /// 文字数を" "で埋める

@@ -437,6 +437,7 @@ public class play_text
                 case "BGMストップ":
                     itizi_str = hikisu_get(one_doll_text, 0);
                     sound.feedout("BGMプレイヤー", StringUtil.str_flo(itizi_str));
+                    BGM_name = string.Empty;
                     break;
                 //SEを鳴らす
                 case "SE":

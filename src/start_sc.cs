@@ -40,7 +40,9 @@ public class start_sc : MonoBehaviour {
 			//セーブファイルデータ作成
 			GameDatabase.DB_ALL_GET_ODSTART();
 			
-		} catch {
+		} catch (System.Exception ex) {
+			Debug.Log(ex.ToString());
+			return;
 		}
 
 		StartCoroutine (play_archer ());

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -29,6 +30,29 @@ public class RulesTests
             Assert.Equal(pivot % 2 == 0 ? 0f : 1f, pic_get.GetColor01("箱").a);
         }
         Assert.Single(EngineLoop.live_objects(), g => g.name == "箱");   // each draw replaced the last
+    }
+
+    [Fact]
+    public void Random_draws_reach_both_ends_of_their_range_and_every_entry_of_a_list()
+    {
+        var ints = new List<int> { 5, 6, 7 };
+        var strings = new List<string> { "a", "b", "c" };
+        var draws = Enumerable.Range(0, 300);
+        Assert.Equal(new[] { 1, 2, 3 }, draws.Select(i => GameUtility.RandomInRange(1, 3)).Distinct().OrderBy(i => i));
+        Assert.Equal(new[] { 0, 1, 2 }, draws.Select(i => GameUtility.ran_index(ints)).Distinct().OrderBy(i => i));
+        Assert.Equal(new[] { 0, 1, 2 }, draws.Select(i => GameUtility.ran_index(strings)).Distinct().OrderBy(i => i));
+        Assert.Equal(new[] { "a", "b", "c" }, draws.Select(i => GameUtility.ran_csv("a,b,c", ",")).Distinct().OrderBy(s => s));
+    }
+
+    [Fact]
+    public void Data_get_finds_a_title_on_the_first_line_and_keeps_colons_in_values_and_only_a_last_newline_is_trimmed()
+    {
+        string data = "名前：アーチャー\n時刻：12:30\n";
+        Assert.Equal("アーチャー", StringUtil.data_get(data, "名前"));
+        Assert.Equal("12:30", StringUtil.data_get(data, "時刻"));
+        Assert.Equal("", StringUtil.data_get(data, "場所"));
+        Assert.Equal("a\nb", StringUtil.TrimLastNewline("a\nb\n"));
+        Assert.Equal("a\nb", StringUtil.TrimLastNewline("a\nb"));
     }
 
     [Fact]
