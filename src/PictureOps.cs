@@ -955,7 +955,7 @@ public class PictureOps
     /// <summary>
     /// Scale
     /// </summary>
-    public static string Scale(string pic_name, float X_size = -100, float Y_size = -100, double syori_sec = 0.0f, double delay_sec = 0.0f, string delete_name = "")
+    public static string Scale(string pic_name, float X_size = -1111, float Y_size = -1111, double syori_sec = 0.0f, double delay_sec = 0.0f, string delete_name = "")
     {
         //移動させたいピクチャ達のリスト
         List<string> pic_name_list = new List<string>();
@@ -986,7 +986,7 @@ public class PictureOps
     /// <param name="delay_sec"></param>
     /// <param name="delete_name"></param>
     /// <returns></returns>
-    public static string Scale(List<string> pic_name_list, float X_size = -100, float Y_size = -100, double syori_sec = 0.0f, double delay_sec = 0.0f, string delete_name = "")
+    public static string Scale(List<string> pic_name_list, float X_size = -1111, float Y_size = -1111, double syori_sec = 0.0f, double delay_sec = 0.0f, string delete_name = "")
     {
         //設定用の構造体
         PictureOps.EffectSettings set = new PictureOps.EffectSettings();
@@ -2239,7 +2239,7 @@ public class PictureOps
             PictureOps.set_layer(pic_name, PictureOps.msg_layer, 0);
 
             string layer_sakuzyo = pic_name_kiso + "_name";
-            PictureOps.set_layer(pic_name_kiso, PictureOps.msg_layer + 1, 0);
+            PictureOps.set_layer(layer_sakuzyo, PictureOps.msg_layer + 3, 0);
         }
 
         //枠のレイヤーだよ

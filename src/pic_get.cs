@@ -94,10 +94,10 @@ public class pic_get
                 case 2: //type2 ==画像右上を起点に表示
                     x_point = -1.0f; y_point = -1.0f;
                     break;
-                case 3: //type3 ==画像左下を起点に表示
+                case 3: //type3 ==画像右下を起点に表示
                     x_point = -1.0f; y_point = 1.0f;
                     break;
-                case 4: //type4 ==画像右下を起点に表示
+                case 4: //type4 ==画像左下を起点に表示
                     x_point = 1.0f; y_point = 1.0f;
                     break;
                 default:

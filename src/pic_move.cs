@@ -278,9 +278,7 @@ public class pic_move
                 // from spinning without yielding when every syori_sec is 0.
                 while (now_time <= wait_sec)
                 {
-                    // This accumulates deltaTime without kasoku_OK_flag, unlike the flash and
-                    // alpha loops, which pass that flag.
-                    now_time += GameUtility.deltaTime();
+                    now_time += GameUtility.deltaTime(kasoku_OK_flag);
                     //最後の登録でない場合終わり
                     if (chk_syori_move(pic_name, syori_name, check_NO) == false)
                     {

@@ -493,6 +493,7 @@ public class picture : MonoBehaviour
 		this_pic.pic_obj_trans	= c_obj.GetComponent<RectTransform>() ;// objオブジェクトのトランスフォーム
 		this_pic.pic_obj_scale	= this_pic.pic_obj_trans;// 拡大縮小機能追加
 		this_pic.pic_obj_color_obj	= c_obj;// objオブジェクトのトランスフォーム
+		this_pic.pic_obj_rote	= c_obj;// 回転オブジェクト
 
 		this_pic.data = c_obj.GetComponent<pic_datas>();
 
@@ -1203,6 +1204,7 @@ public class picture : MonoBehaviour
 	// 指定秒後に辞書から削除
 	static public IEnumerator del_deay_dic(string pic_name, double delay_sec = 0, int kasoku_OK_flag = 0)
 	{
+		GameObject del_obj = pic_cach_list [pic_name].pic_obj; // 同じ名前で出し直した画像は消さない
 		float sec_roop;
 		float sec_time;
 		sec_roop = 0; // 時間ループ カウント数
@@ -1219,7 +1221,7 @@ public class picture : MonoBehaviour
 		{
 
 		} 
-		else 
+		else if (pic_cach_list [pic_name].pic_obj == del_obj)
 		{
 			pic_cach_list.Remove (pic_name);
 		}
@@ -1991,6 +1993,7 @@ public class picture : MonoBehaviour
 
 		while (true) 
 		{
+			yield return null; // 次のフレームまで待つ
 		}
 
 		yield break;

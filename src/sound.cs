@@ -257,6 +257,7 @@ public class sound {
 			sound_cach sc = new sound_cach();
 
 			AudioClip audioclip = Resources.Load(path) as AudioClip;
+			double time = audioclip.length;
 				
 			GameObject SoundPlayer = new GameObject("SoundPlayer");
 			AudioSource audiosource = SoundPlayer.AddComponent<AudioSource>();
@@ -267,7 +268,7 @@ public class sound {
 			sc.file_path = path;
 
 			audiosource.clip = audioclip;
-			double time = audiosource.clip.length;
+			audiosource.loop = true;
 			audiosource.volume = save_g.volume_bgm;
 			sc.volume = audiosource.volume;
 			float delay = 0f;
@@ -305,6 +306,7 @@ public class sound {
                 path = se_path + path;
 			}
             AudioClip audioclip = Resources.Load(path) as AudioClip;
+			double time = audioclip.length;
 
 			GameObject SoundPlayer = new GameObject("SoundPlayer");
 			AudioSource audiosource = SoundPlayer.AddComponent<AudioSource>();
@@ -315,7 +317,6 @@ public class sound {
 			sc.file_path = path;
 
 			audiosource.clip = audioclip;
-			double time = audiosource.clip.length;
 			audiosource.volume = save_g.volume_se;
 			sc.volume = audiosource.volume;
 			if (roop_flag == 1) {
@@ -365,6 +366,7 @@ public class sound {
 				path = voice_path + path;
 			}
 			AudioClip audioclip = Resources.Load(path) as AudioClip;
+			double time = audioclip.length;
 
 			GameObject SoundPlayer = new GameObject("SoundPlayer");
 			AudioSource audiosource = SoundPlayer.AddComponent<AudioSource>();
@@ -375,7 +377,6 @@ public class sound {
 			sc.file_path = path;
 			
 			audiosource.clip = audioclip;
-			double time = audiosource.clip.length;
 			
 			audiosource.volume = save_g.volume_voice;
 			sc.volume = audiosource.volume;

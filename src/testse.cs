@@ -79,7 +79,7 @@ public class testse : MonoBehaviour
 
         if (!audioSource.loop)
         {
-            Destroy(audioSource, audioClips[lastIndex].length);
+            Destroy(audioSource, audioClips[lastIndex].length / audioSource.pitch);
         }
     }
 

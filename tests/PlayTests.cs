@@ -147,6 +147,45 @@ public class PlayTests
     // ---- rules ----
 
     [Fact]
+    public void A_stopped_track_plays_again_when_asked_for_and_the_plain_BGM_player_loops()
+    {
+        Game.Scene();
+        play_text.skip_flag = 0;
+        play_text.BGM_name = string.Empty;
+        TextFormatter.main_mono.StartCoroutine(play_text.syori("＄BGM＿静かな森\n＄BGMストップ＿0\n＄BGM＿静かな森\n"));
+        EngineLoop.Run(0.5f);
+        Assert.Equal(save_g.volume_bgm, sound.sound_cach_list["BGMプレイヤー"].volume);
+        Assert.NotEqual(0f, save_g.volume_bgm);
+
+        sound.bgmdefolut("静かな森", "既定BGM");
+        EngineLoop.Run(2f);   // past the end of the one-second clip
+        Assert.True(sound.sound_cach_list["既定BGM"].audio.isPlaying);
+    }
+
+    [Fact]
+    public void A_message_on_a_new_layer_brings_the_shown_name_with_it()
+    {
+        Game.Scene();
+        PictureOps.msg_set set = PictureOps.msg_sets();
+        set.name = "師匠";
+        set.waku_not_delete = 1;   // as play_text keeps it between messages
+        foreach (int layer in new[] { 100, 300 })
+        {
+            set.layer_no = layer;
+            TextFormatter.main_mono.StartCoroutine(PictureOps.ShowMessage("来たか。", set));
+            EngineLoop.Run(1f);
+            Assert.Equal(layer + 3, pic_get.layer_no("会話文字_name"));
+            for (int i = 0; i < 2; i++)
+            {
+                Input.held_keys.Add(KeyCode.Return);
+                EngineLoop.Frame();
+                Input.held_keys.Remove(KeyCode.Return);
+                EngineLoop.Run(0.5f);
+            }
+        }
+    }
+
+    [Fact]
     public void Hikisu_get_takes_the_nth_argument_of_the_first_line_or_all_the_rest()
     {
         Assert.Equal("300", play_text.hikisu_get("背景移動＿400＿300＿2＿0", 1));

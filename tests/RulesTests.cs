@@ -33,6 +33,32 @@ public class RulesTests
     }
 
     [Fact]
+    public void A_picture_printed_again_while_its_delayed_delete_waits_stays_and_one_left_alone_goes()
+    {
+        Game.Scene();
+        var set = dorrow.dorrow_set();
+        dorrow.pic_box("箱", set, 7);
+        picture.del_picture("箱", 1);
+        dorrow.pic_box("箱", set, 8);
+        EngineLoop.Run(1.5f);
+        Assert.Equal(8, pic_get.layer_no("箱"));
+        picture.del_picture("箱", 0.5);
+        EngineLoop.Run(1f);
+        Assert.False(PictureOps.HasPicture("箱"));
+        Assert.DoesNotContain(EngineLoop.live_objects(), g => g.name == "箱");
+    }
+
+    [Fact]
+    public void A_sprite_picture_turns()
+    {
+        Game.Scene();
+        picture.sprite_print("絵", "picture/betanuri", 5);
+        PictureOps.Rotate("絵", 90f, 0.5);
+        EngineLoop.Run(1f);
+        Assert.Equal(90f, pic_get.GetRotation("絵", 1).z);
+    }
+
+    [Fact]
     public void Random_draws_reach_both_ends_of_their_range_and_every_entry_of_a_list()
     {
         var ints = new List<int> { 5, 6, 7 };
