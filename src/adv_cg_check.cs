@@ -896,7 +896,7 @@ public class adv_cg_check
 			float hyouzi_x = right_pos.x;
 			float hyouzi_y = right_pos.y;
 			hyouzi_x -= 20f;
-			print_layer_no = left_layer_no;
+			print_layer_no = right_layer_no;
 			picture.waku_print(waku_pic_name, print_layer_no);
 			print_syori = PictureOps.syori_set(default(PictureOps.EffectSettings));
 			print_syori.PosX = hyouzi_x;
@@ -908,7 +908,7 @@ public class adv_cg_check
 			PictureOps.Scale(waku_pic_name, print_syori);
 			picture.ch_pivot(waku_pic_name, 2);
 			Vector2 waku_pos = pic_get.GetPosition(waku_pic_name, 0, 0);
-			print_layer_no = left_layer_no + 1;
+			print_layer_no = right_layer_no + 1;
 			zukei_set = dorrow.dorrow_set(default(dorrow.pic_dorrow_set));
 			zukei_set.x = waku_pos.x;
 			zukei_set.y = waku_pos.y;
@@ -917,7 +917,7 @@ public class adv_cg_check
 			zukei_set.pivot = 0;
 			zukei_set.box_test_col = 0;
 			dorrow.pic_box(box_pic_name, zukei_set, print_layer_no);
-			print_layer_no = left_layer_no + 2;
+			print_layer_no = right_layer_no + 2;
 			string print_msg = "＞";
 			Vector2 waku_size = pic_get.GetSize(waku_pic_name);
 			hyouzi_x += waku_size.x / 2f;

@@ -703,7 +703,7 @@ public class op_sentaku
                 // Stops the cursor animation before the pictures are deleted.
                 pic_move.Stop(this.cursor_pic_name_one, 0);
                 // 結果をへんすうにのこして、脱出つ
-                this.Result = this.sentaku_list[cursor_iti].kettei;
+                this.Result = this.sentaku_list[syori_iti].kettei;
                 break;
             }
             else if (StringUtil.check(key_kekka, "キャンセル"))

@@ -137,7 +137,7 @@ public   IEnumerator sentaku ( int  layer_no_kiso = - 1 )
 				default_iti = a;
 				break;
 			}
-			if (sentaku_list [ a ] . syoki_flag >= chk_default_iti_flag_max)
+			if (sentaku_list [ a ] . syoki_flag > chk_default_iti_flag_max)
 			{
 				chk_default_iti_flag_max = sentaku_list [ a ] . syoki_flag;
 				default_iti = a;
@@ -1310,6 +1310,7 @@ public  static  IEnumerator yes_no ( string  hyouzi_setumei = ""  )
 
 		yield return WaitUtility . WaitSeconds ( 0.5f , 0 , 0 ) ;
 		yes_no_kekka = sentaku . kekka;
+		picture . del_picture ( title_amikake ) ;
 	}
 	
 public static string yes_no_kekka = String . Empty ;

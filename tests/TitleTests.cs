@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The title menu as the host starts it (issue 3).</summary>
@@ -60,10 +61,48 @@ public class TitleTests
             {
                 Assert.Contains(": 予告：記録の残滓\n", s[back]);
                 Assert.DoesNotContain("ゲームを終了しますか？", s[back]);
+                Assert.DoesNotContain("はい_いいえ_選択", s[back]);   // the dimming goes with the question
             }
             Assert.Equal(17, s.Length);   // はい: no screen after the last Return, the rest of the input unread
             Assert.Equal(0, game.exit_code);
         }
+    }
+
+    static void Key(KeyCode key)
+    {
+        Input.held_keys.Add(key);
+        EngineLoop.Frame();
+        Input.held_keys.Remove(key);
+        EngineLoop.Run(0.2f);
+    }
+
+    [Fact]
+    public void A_menu_of_several_pages_chooses_the_entry_under_the_cursor_on_a_later_page()
+    {
+        Game.Scene();
+        var menu = new op_sentaku();
+        menu.sentaku_pic_name_kiso = "頁";
+        menu.main_koumoku_y = 2;
+        foreach (string entry in new[] { "一", "二", "三" }) menu.sentaku_list.Add(menu.CreateItem(entry, entry));
+        TextFormatter.main_mono.StartCoroutine(menu.RunMenu(1));
+        EngineLoop.Run(1f);
+        Key(KeyCode.DownArrow);
+        Key(KeyCode.DownArrow);
+        Key(KeyCode.Return);
+        Assert.Equal("三", menu.Result);
+    }
+
+    [Fact]
+    public void A_chooser_with_no_entry_marked_first_starts_on_the_first_entry()
+    {
+        Game.Scene();
+        var chooser = new sentakusi();
+        chooser.sentaku_pic_name_kiso = "選";
+        foreach (string entry in new[] { "一", "二", "三" }) chooser.sentaku_list.Add(chooser.naiyou(entry, entry));
+        TextFormatter.main_mono.StartCoroutine(chooser.sentaku());
+        EngineLoop.Run(1f);
+        Key(KeyCode.Return);
+        Assert.Equal("一", chooser.kekka);
     }
 
     static string Cursor(string screen)
