@@ -25,6 +25,18 @@ public class TitleTests
         }
     }
 
+    [Fact]
+    public void A_start_up_step_that_fails_is_logged_and_the_title_does_not_start_half_set_up()
+    {
+        using (var game = new Game())
+        {
+            File.WriteAllText(Path.Combine(game.folder, "savefile"), "");   // a file where the save folder goes
+            string[] screens = game.Play("wait 3");
+            Assert.Contains("IOException", game.log);
+            Assert.DoesNotContain("予告：記録の残滓", screens.Last());
+        }
+    }
+
     // The title boxes are 200x50 with their top-left at x 610 (ゲーム終了: y 30..80, オプション: 90..140);
     // the game reads the pointer 5 below the screen point, and the cursor is printed at the box centre.
     [Fact]
