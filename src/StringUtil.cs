@@ -152,7 +152,7 @@ public class StringUtil
     {
         string kiri = "\n";
         int i = mozi.LastIndexOf(kiri);
-        if (i >= 0 && i == mozi.Length - kiri.Length)
+        if (EndsWithText(mozi, kiri))
         {
             mozi = mozi.Substring(0, i);
         }

@@ -50,5 +50,14 @@ public class Game : IDisposable
         return TextFormatter.main_mono = new UnityEngine.GameObject("runner").AddComponent<Runner>();
     }
 
+    /// <summary>Presses the key for one frame in this process's scene, then lets 0.2 s pass.</summary>
+    public static void Key(UnityEngine.KeyCode key)
+    {
+        UnityEngine.Input.held_keys.Add(key);
+        UnityEngine.EngineLoop.Frame();
+        UnityEngine.Input.held_keys.Remove(key);
+        UnityEngine.EngineLoop.Run(0.2f);
+    }
+
     public void Dispose() { try { Directory.Delete(folder, true); } catch (IOException) { } }
 }

@@ -175,13 +175,8 @@ public class PlayTests
             TextFormatter.main_mono.StartCoroutine(PictureOps.ShowMessage("来たか。", set));
             EngineLoop.Run(1f);
             Assert.Equal(layer + 3, pic_get.layer_no("会話文字_name"));
-            for (int i = 0; i < 2; i++)
-            {
-                Input.held_keys.Add(KeyCode.Return);
-                EngineLoop.Frame();
-                Input.held_keys.Remove(KeyCode.Return);
-                EngineLoop.Run(0.5f);
-            }
+            Game.Key(KeyCode.Return);
+            Game.Key(KeyCode.Return);
         }
     }
 
@@ -243,10 +238,7 @@ public class PlayTests
         List<string> shown = EngineLoop.live_objects().SelectMany(o => o.GetComponents<Text>())
             .Where(t => (t.text ?? "").StartsWith("m"))
             .OrderBy(t => t.transform.position.y).Select(t => t.text).ToList();
-        Input.held_keys.Add(KeyCode.X);
-        EngineLoop.Frame();
-        Input.held_keys.Remove(KeyCode.X);
-        EngineLoop.Run(0.2f);
+        Game.Key(KeyCode.X);
         return shown;
     }
 

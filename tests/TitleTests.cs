@@ -80,14 +80,6 @@ public class TitleTests
         }
     }
 
-    static void Key(KeyCode key)
-    {
-        Input.held_keys.Add(key);
-        EngineLoop.Frame();
-        Input.held_keys.Remove(key);
-        EngineLoop.Run(0.2f);
-    }
-
     [Fact]
     public void A_menu_of_several_pages_chooses_the_entry_under_the_cursor_on_a_later_page()
     {
@@ -98,9 +90,9 @@ public class TitleTests
         foreach (string entry in new[] { "一", "二", "三" }) menu.sentaku_list.Add(menu.CreateItem(entry, entry));
         TextFormatter.main_mono.StartCoroutine(menu.RunMenu(1));
         EngineLoop.Run(1f);
-        Key(KeyCode.DownArrow);
-        Key(KeyCode.DownArrow);
-        Key(KeyCode.Return);
+        Game.Key(KeyCode.DownArrow);
+        Game.Key(KeyCode.DownArrow);
+        Game.Key(KeyCode.Return);
         Assert.Equal("三", menu.Result);
     }
 
@@ -113,7 +105,7 @@ public class TitleTests
         foreach (string entry in new[] { "一", "二", "三" }) chooser.sentaku_list.Add(chooser.naiyou(entry, entry));
         TextFormatter.main_mono.StartCoroutine(chooser.sentaku());
         EngineLoop.Run(1f);
-        Key(KeyCode.Return);
+        Game.Key(KeyCode.Return);
         Assert.Equal("一", chooser.kekka);
     }
 
